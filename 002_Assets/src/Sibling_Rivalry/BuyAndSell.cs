@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BuyAndSell : MonoBehaviour {
+	
+	public GameObject[] Elements;
+	
+	public void Update () {
+	
+	}
+}

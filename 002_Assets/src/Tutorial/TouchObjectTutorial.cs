@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TouchObjectTutorial
+	: MonoBehaviour
+{
+	public GameObject cameraObj;
+	
+	private bool activation;
+	
+	public virtual void Start ()
+	{
+		cameraObj = GameObject.Find("CamAxis/Camera");
+	}
+	
+	public virtual void View ()
+	{
+		float inPos = 0;
+		
+		Vector3 setPos = gameObject.transform.localPosition;
+		setPos.z = (float)inPos;
+		gameObject.transform.localPosition = setPos;
+		
+		activation = true;
+	}
+	
+	public virtual void Update ()
+	{
+		
+		if(cameraObj && activation)
+		{
+			gameObject.transform.LookAt(cameraObj.transform);
+		}
+	}
+
+	public virtual void Main() {}
+}

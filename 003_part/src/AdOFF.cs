@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public partial class AdOFF : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+	{
+		AdMobCon = new AdMobController();
+		AdMobCon.DisableAds();
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public partial class AdON : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+	{
+		AdMobCon = new AdMobController();
+		AdMobCon.EnableAdS();
+
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}
