@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class AdOFF : MonoBehaviour {
+	private AdMobController AdMobCon;
 
 	// Use this for initialization
 	void Start () 

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public partial class AdON : MonoBehaviour {
+	private AdMobController AdMobCon;
 
 	// Use this for initialization
 	void Start () 
