@@ -11,8 +11,8 @@ public static partial class Game
 		swipe = swipeOption;
 		Host.Level(0, "Logo", LogoLevel);
 		Host.Level(1, "Title", TitleLevel);
-		Host.Level(2, "StageSelect", null);
-		Host.Level(3, "Stage", null);
+		Host.Level(2, "StageSelect", WorldSelectLevel);
+		Host.Level(3, "Stage", MissionSelectLevel);
 		Host.Level(4, "Stage01", null);
 		Host.Level(5, "Stage02", null);
 		Host.Level(6, "Stage03", null);

@@ -36,6 +36,15 @@ public abstract class GameTest : IDisposable
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	// The page dots: only the dot of the given page shows its "on" texture.
+	protected static void AssertPageLit(int lit, int count)
+	{
+		GameObject[] dots = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), go => go.GetComponent<myPageID>() != null);
+		Assert.Equal(count, dots.Length);
+		foreach (GameObject dot in dots)
+			Assert.Equal(dot.GetComponent<myPageID>().pageID == lit ? "page on" : "page off", dot.renderer.material.mainTexture.name);
+	}
+
 	protected static Vector2 Centre(GUITexture gui)
 	{
 		Rect r = gui.screenRect;

@@ -50,6 +50,7 @@ public class StageSelect_ : MonoBehaviour {
 			if(Input.touchCount == 1){
 				if(Input.GetTouch(0).phase == TouchPhase.Began){
 					preTouch = Input.GetTouch(0).position;//초기에만 움직임
+					lastTouch = Vector2.zero;
 				}
 			}
 		}
