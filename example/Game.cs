@@ -13,10 +13,10 @@ public static partial class Game
 		Host.Level(1, "Title", TitleLevel);
 		Host.Level(2, "StageSelect", WorldSelectLevel);
 		Host.Level(3, "Stage", MissionSelectLevel);
-		Host.Level(4, "Stage01", null);
-		Host.Level(5, "Stage02", null);
-		Host.Level(6, "Stage03", null);
-		Host.Level(7, "Bonus", null);
+		Host.Level(4, "Stage01", PlayLevel);
+		Host.Level(5, "Stage02", PlayLevel);
+		Host.Level(6, "Stage03", PlayLevel);
+		Host.Level(7, "Bonus", PlayLevel);
 		Host.Level(8, "ItemShop", null);
 		Host.Load(0);
 		if (first > 0)

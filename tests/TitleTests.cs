@@ -98,4 +98,16 @@ public class TitleTests : GameTest
 		Vector3 d = GameObject.Find("GUICamera").transform.position - sign.position;
 		Assert.Equal(System.Math.Atan2(d.x, d.z) * 180 / System.Math.PI + 180, sign.localEulerAngles.y, 3);
 	}
+
+	[Fact]
+	public void AdsShowOnTheTitleAndHideInPlay()
+	{
+		Begin(1);
+		Assert.True(Host.adsShown);
+		Application.LoadLevel(4);
+		Host.Frame();
+		Host.Frame();
+		Assert.False(Host.adsShown);
+		Assert.Equal(new[] { "ads shown", "ads hidden" }, printed.FindAll(line => line.StartsWith("ads")));
+	}
 }
