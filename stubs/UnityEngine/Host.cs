@@ -270,7 +270,8 @@ namespace UnityEngine
 		// Two colliders that begin to overlap each get OnCollisionEnter, the other's object in the Collision.
 		static void Collide()
 		{
-			Collider[] all = Colliders().OrderBy(c => c.order).ToArray();
+			HashSet<object> dying = new HashSet<object>(destroys.Where(d => d.Value <= Time.time + 0.0001f).Select(d => (object)d.Key), ReferenceEqualityComparer.Instance);
+			Collider[] all = Colliders().Where(c => !Dying(c, dying)).OrderBy(c => c.order).ToArray();
 			HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++)
@@ -283,6 +284,17 @@ namespace UnityEngine
 				Enter(p.Item1, p.Item2);
 				Enter(p.Item2, p.Item1);
 			}
+		}
+
+		// Destroyed at the end of this frame, with itself or an object above it: the physics no longer sees it.
+		static bool Dying(Collider c, HashSet<object> dying)
+		{
+			if (dying.Contains(c))
+				return true;
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (dying.Contains(t.gameObject))
+					return true;
+			return false;
 		}
 
 		static void Enter(Collider self, Collider other)

@@ -30,6 +30,7 @@ public class GameCamera : MonoBehaviour {
 	public void Update(){
 		bool trueCheck = true;
 		if (gManager.nextCameraMove == trueCheck){
+			CameraMove();
 		}
 		if (gManager.nextCamera == trueCheck && gManager.nextCameraMove != trueCheck){
 			CameraSetting();
