@@ -17,7 +17,7 @@ public static partial class Game
 		Host.Level(5, "Stage02", PlayLevel);
 		Host.Level(6, "Stage03", PlayLevel);
 		Host.Level(7, "Bonus", PlayLevel);
-		Host.Level(8, "ItemShop", null);
+		Host.Level(8, "ItemShop", ItemShopLevel);
 		Host.Load(0);
 		if (first > 0)
 			Host.Load(first);

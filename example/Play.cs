@@ -32,6 +32,11 @@ public static partial class Game
 		game.tutorial = new GameObject[missions];
 		for (int m = 0; m < missions; m++)
 			game.stage[m] = Host.Prefab(MissionPrefab("Mission" + (m + 1)));
+		if (Application.loadedLevel == 4)
+		{
+			game.tutorial[0] = SwipeTutorialPrefab();
+			game.tutorial[1] = PictureTutorialPrefab();
+		}
 
 		Timer timer = Make("Timer").AddComponent<Timer>();
 		timer.timeText = Make("TimeText").AddComponent<GUIText>();
@@ -73,6 +78,38 @@ public static partial class Game
 
 		Tagged("Roller", "Untagged", -2.5f, 3, t).AddComponent<Destroy>();
 		return mission;
+	}
+
+	// The first mission with its swipe hints: left-right, then up-down, then the object to touch.
+	static GameObject SwipeTutorialPrefab()
+	{
+		GameObject mission = MissionPrefab("Tutorial1");
+		LRSiwpeTutorial leftRight = Hint("LRHint", mission, 0).AddComponent<LRSiwpeTutorial>();
+		UDSiwpeTutorial upDown = Hint("UDHint", mission, 0).AddComponent<UDSiwpeTutorial>();
+		upDown.viewObject = Hint("UDView", upDown.gameObject, 0);
+		upDown.viewObject.transform.localPosition = new Vector3(0, -200, 0);
+		GameObject touch = Hint("TouchHint", mission, -50);
+		touch.AddComponent<TouchObjectTutorial>();
+		leftRight.NextTutorial = upDown.gameObject;
+		upDown.NextTutorial = touch;
+		return Host.Prefab(mission);
+	}
+
+	static GameObject PictureTutorialPrefab()
+	{
+		GameObject mission = MissionPrefab("Tutorial2");
+		TutorialImage picture = Hint("Picture", mission, 0).AddComponent<TutorialImage>();
+		picture.ImageObject = Hint("PictureImage", picture.gameObject, 0);
+		picture.ImageObject.renderer.material.mainTexture = Tex("tutorial picture 1");
+		picture.NextImage = Tex("tutorial picture 2");
+		return Host.Prefab(mission);
+	}
+
+	static GameObject Hint(string name, GameObject parent, float z)
+	{
+		GameObject hint = Make(name, parent.transform, 0, 6.5f, z);
+		hint.AddComponent<Renderer>().material.mainTexture = Tex(name);
+		return hint;
 	}
 
 	static GameObject Tagged(string name, string tag, float x, float y, Transform parent)

@@ -69,7 +69,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void TheGaugeCountsDownThroughTheStarsAndTimeOutEndsTheGameWithAVibration()
 	{
-		StartMission(0);
+		StartMission(2);
 		Host.Wait(1.5f);
 		GUITexture gauge = Find<Timer>("Timer").timeGaugeImage;
 		Host.Wait(6.5f);
@@ -117,7 +117,7 @@ public class PlayTests : GameTest
 	[Fact]
 	public void AnythingReachingThePlantEndsTheGame()
 	{
-		StartMission(0);
+		StartMission(2);
 		Host.Wait(1.5f);
 		Host.Move("Roller", GameObject.Find("Plant").transform.position);
 		Host.Frame();
