@@ -99,7 +99,7 @@ namespace UnityEngine
 				if (!go.transform.root.gameObject.kept)
 					DestroyNow(go);
 			Application.loadedLevel = index;
-			Print("level " + index + " " + levelNames.FirstOrDefault(p => p.Value == index).Key);
+			Print("level " + index + " " + LevelName(index));
 			Action build;
 			if (builders.TryGetValue(index, out build) && build != null)
 				build();
@@ -380,7 +380,7 @@ namespace UnityEngine
 		// What a person sees: the level, then each active object with what can be seen or heard of it.
 		public static string Describe()
 		{
-			StringBuilder text = new StringBuilder("level " + Application.loadedLevel + " " + levelNames.FirstOrDefault(p => p.Value == Application.loadedLevel).Key + "\n");
+			StringBuilder text = new StringBuilder("level " + Application.loadedLevel + " " + LevelName(Application.loadedLevel) + "\n");
 			foreach (GameObject go in objects.Where(o => o.self))
 			{
 				List<string> seen = new List<string>();
@@ -434,6 +434,8 @@ namespace UnityEngine
 		{
 			return string.Concat(PlayerPrefs.values.Select(p => p.Key + " = " + Convert.ToString(p.Value, CultureInfo.InvariantCulture) + "\n"));
 		}
+
+		static string LevelName(int index) { return levelNames.FirstOrDefault(p => p.Value == index).Key; }
 
 		internal static string F(float v) { return Math.Round(v, 2).ToString("0.##", CultureInfo.InvariantCulture); }
 	}

@@ -26,8 +26,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject clone = Host.Clone((GameObject)original, go => { go.transform.position = position; go.transform.rotation = rotation; });
-			return clone;
+			return Host.Clone((GameObject)original, go => { go.transform.position = position; go.transform.rotation = rotation; });
 		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }

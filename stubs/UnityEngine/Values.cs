@@ -1,7 +1,6 @@
 // Part of the engine stand-in (stubs/UnityEngine): a plain replacement for the Unity engine, not Unity itself.
 // The value types and the maths that the scripts use.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
