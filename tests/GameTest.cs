@@ -28,6 +28,16 @@ public abstract class GameTest : IDisposable
 		Host.Frame();
 	}
 
+	// Moves the mission's roller onto each mob, as the physics would.
+	protected static void KillTheMobs()
+	{
+		foreach (string mob in new[] { "Mob1", "Mob2" })
+		{
+			Host.Move("Roller", GameObject.Find(mob).transform.position);
+			Host.Frame();
+		}
+	}
+
 	protected static GManager manager { get { return Find<GManager>("GameManager"); } }
 	protected static GMenu menu { get { return Find<GMenu>("GMenu"); } }
 

@@ -10,11 +10,7 @@ public class NextMissionTests : GameTest
 		PlayerPrefs.SetInt("MissionSelect_0" + (level - 3), mission);
 		Begin(level);
 		Host.Wait(1.5f);
-		foreach (string mob in new[] { "Mob1", "Mob2" })
-		{
-			Host.Move("Roller", GameObject.Find(mob).transform.position);
-			Host.Frame();
-		}
+		KillTheMobs();
 		Host.Wait(1.1f);
 		Press(menu.stop);
 		Assert.Same(menu.stopButton[5], menu.stop.texture);

@@ -16,14 +16,6 @@ public class PlayTests : GameTest
 		Begin(4);
 	}
 
-	static void KillTheMobs()
-	{
-		Host.Move("Roller", GameObject.Find("Mob1").transform.position);
-		Host.Frame();
-		Host.Move("Roller", GameObject.Find("Mob2").transform.position);
-		Host.Frame();
-	}
-
 	[Fact]
 	public void ClearingAMissionShowsGreatAndSavesTheClearItsClassAndTime()
 	{
