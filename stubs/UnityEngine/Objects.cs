@@ -51,8 +51,6 @@ namespace UnityEngine
 		internal readonly List<Component> components = new List<Component>();
 		readonly Transform t;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
