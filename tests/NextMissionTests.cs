@@ -9,7 +9,13 @@ public class NextMissionTests : GameTest
 		PlayerPrefs.SetInt("StageSelect", level - 4);
 		PlayerPrefs.SetInt("MissionSelect_0" + (level - 3), mission);
 		Begin(level);
-		Host.Wait(1.5f);
+		ClearAndGoOn();
+	}
+
+	// Clears the mission being played and taps the stop button on the "Great" panel.
+	static void ClearAndGoOn()
+	{
+		Host.Wait(1.6f);
 		KillTheMobs();
 		Host.Wait(1.1f);
 		Press(menu.stop);
@@ -54,13 +60,14 @@ public class NextMissionTests : GameTest
 	}
 
 	[Fact]
-	public void TheCameraGlidesToItsNewPlaceForMissionsTwelveAndTwentyFour()
+	public void TheCameraGlidesToItsNewPlaceForMissionsTwelveAndTwentyFourInOnePlay()
 	{
 		float[][] expected = { new[] { 2, 8, -10.5f, -2, -10 }, new[] { -0.75f, 8.25f, -12.25f, 0, 5 } };
+		ClearAndGoOn(4, 11);
 		for (int i = 0; i < 2; i++)
 		{
-			Host.Reset();
-			ClearAndGoOn(4, 11 + 12 * i);
+			for (int mission = 12; i == 1 && mission < 24; mission++)
+				ClearAndGoOn();
 			Host.Wait(0.5f);
 			Transform rig = GameObject.Find("CameraRig").transform;
 			Assert.True(manager.nextCameraMove);

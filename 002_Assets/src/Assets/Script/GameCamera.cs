@@ -208,6 +208,7 @@ public class GameCamera : MonoBehaviour {
 		}
 		transform.position = new Vector3(moveX,moveY,moveZ);
 		transform.eulerAngles = new Vector3(moveRX,moveRY,moveRZ);
+		move = 0;
 		gManager.nextCameraMove = false;
 	}
 }
