@@ -59,11 +59,15 @@ public class NextMissionTests : GameTest
 		Assert.Equal("world 3", select.stageImage.texture.name);
 	}
 
-	[Fact]
-	public void TheCameraGlidesToItsNewPlaceForMissionsTwelveAndTwentyFourInOnePlay()
+	// In world 2 too, with world 1's saved mission left at 0.
+	[Theory]
+	[InlineData(4)]
+	[InlineData(5)]
+	public void TheCameraGlidesToItsNewPlaceAndTheLabelShowsMissionsTwelveAndTwentyFourInOnePlay(int level)
 	{
 		float[][] expected = { new[] { 2, 8, -10.5f, -2, -10 }, new[] { -0.75f, 8.25f, -12.25f, 0, 5 } };
-		ClearAndGoOn(4, 11);
+		string[] label = { "2-4", "3-7" };
+		ClearAndGoOn(level, 11);
 		for (int i = 0; i < 2; i++)
 		{
 			for (int mission = 12; i == 1 && mission < 24; mission++)
@@ -75,6 +79,7 @@ public class NextMissionTests : GameTest
 			Host.Wait(0.6f);
 			Assert.False(manager.nextCameraMove);
 			Assert.Equal(expected[i], new[] { rig.position.x, rig.position.y, rig.position.z, rig.eulerAngles.x, rig.eulerAngles.y });
+			Assert.Equal(label[i], GameObject.Find("LevelLabel").GetComponent<TextMesh>().text);
 		}
 	}
 

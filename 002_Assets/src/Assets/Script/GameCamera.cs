@@ -151,7 +151,7 @@ public class GameCamera : MonoBehaviour {
 		
 		move += Time.deltaTime;
 		
-		if (gManager.missionSelect[0] == 12){
+		if (gManager.missionSelect[gManager.stageSelect] == 12){
 			if (move <= 1){
 				moveX = 0+2*move;
 				moveY = 6.5f+1.5f*move;
@@ -166,7 +166,7 @@ public class GameCamera : MonoBehaviour {
 			}
 		}
 		
-		if (gManager.missionSelect[0] == 24){
+		if (gManager.missionSelect[gManager.stageSelect] == 24){
 			if (move <= 1){
 				moveX = 2+-2.75f*move;
 				moveY = 8+0.25f*move;
@@ -188,7 +188,7 @@ public class GameCamera : MonoBehaviour {
 	
 	public void CameraMoveOff(){
 		
-		if (gManager.missionSelect[0] == 12){
+		if (gManager.missionSelect[gManager.stageSelect] == 12){
 			moveX = 2;
 			moveY = 8;
 			moveZ = -10.5f;
@@ -197,7 +197,7 @@ public class GameCamera : MonoBehaviour {
 			moveRY = -10;
 			moveRZ = 0;
 		}
-		if (gManager.missionSelect[0] == 24){
+		if (gManager.missionSelect[gManager.stageSelect] == 24){
 			moveX = -0.75f;
 			moveY = 8.25f;
 			moveZ = -12.25f;

@@ -142,7 +142,7 @@ public class InGame : MonoBehaviour {
 	}
 	
 	public void StagePoint(){
-		string setNumber = (gManager.missionSelect[0]/9+1)+"-"+(gManager.missionSelect[0]%9+1);
+		string setNumber = (gManager.missionSelect[gManager.stageSelect]/9+1)+"-"+(gManager.missionSelect[gManager.stageSelect]%9+1);
 		TextMesh tm = levelBox.GetComponent<TextMesh>();
 		tm.text = setNumber;
 	}
