@@ -7,7 +7,7 @@ public class AdMobController
 	{
 	}
 		
-	public void EnableAdS()
+	public void EnableAds()
 	{
 
 		AndroidJNI.AttachCurrentThread();
@@ -36,13 +36,13 @@ public class AdMobController
 		IntPtr localActivity = AndroidJNI.GetStaticObjectField(class_UnityPlayer, field_this);
 		
 		IntPtr class_admob = AndroidJNI.FindClass ("com/vellera/angryvirus/AdMobTestActivity");
-		IntPtr method_EnableAds = AndroidJNI.GetMethodID (class_admob, "DisableAds", "()V");
+		IntPtr method_DisableAds = AndroidJNI.GetMethodID (class_admob, "DisableAds", "()V");
 		
 		if(AndroidJNI.IsInstanceOf(localActivity,class_admob))
 		{
 			jvalue[] array = new jvalue[1];
 			
-			AndroidJNI.CallVoidMethod(localActivity, method_EnableAds, array);
+			AndroidJNI.CallVoidMethod(localActivity, method_DisableAds, array);
 		}
 	}
 }

@@ -7,7 +7,7 @@ public partial class AdON : MonoBehaviour {
 	void Start () 
 	{
 		AdMobCon = new AdMobController();
-		AdMobCon.EnableAdS();
+		AdMobCon.EnableAds();
 
 
 	}

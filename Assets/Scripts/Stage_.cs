@@ -6,7 +6,7 @@ public class Stage_ : MonoBehaviour {
 	private GManager gManager;
 	public Camera missionCamera;//mask카메라가 아닌 미션이동하는  카메라
 	public float sensitive = 0.001f;
-	private float yVelocity = 0.0f;
+	private float xVelocity = 0.0f;
 	private float Smooth = 0.03f;
 	
 	//미션 관련 선언부
@@ -160,7 +160,7 @@ public class Stage_ : MonoBehaviour {
 				missionCamera.transform.localPosition = movedPosition;
 				return;
 			}
-		float positionX = Mathf.SmoothDamp(newPositionX, missionCamera.transform.localPosition.x, ref yVelocity, 0.5f*Time.deltaTime);
+		float positionX = Mathf.SmoothDamp(newPositionX, missionCamera.transform.localPosition.x, ref xVelocity, 0.5f*Time.deltaTime);
 		Vector3 cameraPosition = missionCamera.transform.localPosition;
 		cameraPosition.x = positionX;
 		missionCamera.transform.localPosition = cameraPosition;

@@ -10,7 +10,7 @@ public class myMissionID
 	public GameObject[] levelsObj;
 	public GameObject title;
 
-	public int ad;
+	public int missionID;
 	
 	public virtual void Awake()
 	{	
@@ -20,9 +20,9 @@ public class myMissionID
 
 	public virtual void SetMyID(int in_ID)
 	{
-		ad = (int)in_ID;
+		missionID = (int)in_ID;
 		
-		int clear = gManager.clearClass_01[ad];
+		int clear = gManager.clearClass_01[missionID];
 		
 		if(clear == 0)
 		{
@@ -43,13 +43,13 @@ public class myMissionID
 
 	public virtual void SetTitle(object in_Title)
 	{
-		TextMesh titletitle = (TextMesh)title.GetComponent(typeof(TextMesh));
-		 titletitle.text = (string) in_Title;
+		TextMesh titleText = (TextMesh)title.GetComponent(typeof(TextMesh));
+		 titleText.text = (string) in_Title;
 	}
 	
 	public virtual void ChangeMission()
 	{
-		gManager.missionSelect[(int)gManager.stageSelect] = ad;
+		gManager.missionSelect[(int)gManager.stageSelect] = missionID;
 		if(gManager.stageSelect == 0)
 		{
 			Application.LoadLevel(4);

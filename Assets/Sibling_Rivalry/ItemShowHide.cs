@@ -5,7 +5,7 @@ public class ItemShowHide : MonoBehaviour {
 	public float OutsidePosition = 200.0f;
 	public float Smooth = 0.3f;
 	public float prePosition;
-	private float yVelocity = 0.0f;
+	private float xVelocity = 0.0f;
 		
 	public void Start () {
 		prePosition = gameObject.transform.localPosition.x ;
@@ -29,14 +29,14 @@ public class ItemShowHide : MonoBehaviour {
 		{
 		 PositionValue = Mathf.SmoothDamp( transform.localPosition.x , 
 		 																	prePosition,
-		                                  ref yVelocity, 
+		                                  ref xVelocity, 
 		                                  Smooth);
 		}
 		else
 		{
 		 PositionValue = Mathf.SmoothDamp( transform.localPosition.x , 
 		 																	OutsidePosition,
-		                                  ref yVelocity, 
+		                                  ref xVelocity, 
 		                                  Smooth);
 		}
             float tempValue = PositionValue;
