@@ -20,8 +20,7 @@ public class Flower : MonoBehaviour
 
 	public new virtual IEnumerator OnCollisionEnter(Collision box)
 	{
-		bool open = true;
-		if (gManager.nextStageOpen != open && (bool)box.gameObject)
+		if (gManager.nextStageOpen != true && (bool)box.gameObject)
 		{
 			UnityEngine.Object.Destroy(gameObject.collider);
 			if (gManager.soundOnOff == 0)

@@ -28,11 +28,10 @@ public class GameCamera : MonoBehaviour {
 	}
 	
 	public void Update(){
-		bool trueCheck = true;
-		if (gManager.nextCameraMove == trueCheck){
+		if (gManager.nextCameraMove == true){
 			CameraMove();
 		}
-		if (gManager.nextCamera == trueCheck && gManager.nextCameraMove != trueCheck){
+		if (gManager.nextCamera == true && gManager.nextCameraMove != true){
 			CameraSetting();
 			gManager.nextCamera = false;
 		}

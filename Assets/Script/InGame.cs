@@ -44,32 +44,31 @@ public class InGame : MonoBehaviour {
 	}
 	
 	public void Update(){
-		bool trueCheck = true;
 		if (gManager.pcOn == 0)
 			Pc();
 		if (gManager.pcOn == 1)
 			Mobile();
-		if (gManager.soundOnOff == 0 && gManager.bGmOn == trueCheck){
+		if (gManager.soundOnOff == 0 && gManager.bGmOn == true){
 			audio.Play();
 			gManager.bGmOn = false;
 		}
-		if (gManager.soundOnOff == 1 && gManager.bGmOff == trueCheck){
+		if (gManager.soundOnOff == 1 && gManager.bGmOff == true){
 			audio.Pause();
 			gManager.bGmOff = false;
 		}
-		if (gManager.nextStart == trueCheck){
+		if (gManager.nextStart == true){
 			NextStage();
 			gManager.nextStart = false;
 		}
-		if (gManager.gameStop == false && gManager.volumeUp == trueCheck){
+		if (gManager.gameStop == false && gManager.volumeUp == true){
 			audio.volume = 1;
 			gManager.volumeUp = false;
 		}
-		if (gManager.gameStop == trueCheck && gManager.volumeDown == trueCheck){
+		if (gManager.gameStop == true && gManager.volumeDown == true){
 			audio.volume = 0.3f;
 			gManager.volumeDown = false;
 		}
-		if (gManager.mob == 0 && gManager.missionClear == trueCheck){
+		if (gManager.mob == 0 && gManager.missionClear == true){
 			StartCoroutine(MissionClear());
 			gManager.missionClear = false;
 		}
@@ -85,15 +84,14 @@ public class InGame : MonoBehaviour {
 	}
 	
 	public void Mobile(){
-		bool trueCheck = true;
 		if (gManager.gameStop == false && ready.enabled == false && go.enabled == false){
 			if (Input.touchCount == 1){
 				ray = Camera.main.ScreenPointToRay (Input.GetTouch(0).position);
 				if (Input.GetTouch(0).phase == TouchPhase.Began)
-					tapCheck = trueCheck;
+					tapCheck = true;
 				if (Input.GetTouch(0).phase == TouchPhase.Moved)
 					tapCheck = false;
-				if (Input.GetTouch(0).phase == TouchPhase.Ended && tapCheck == trueCheck){
+				if (Input.GetTouch(0).phase == TouchPhase.Ended && tapCheck == true){
 					HitObjectEnded();
 				}
 			}	

@@ -97,8 +97,6 @@ public class GMenu : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void  Update()
 	{
-		bool getStar = true;
-
 		if (gManager.pcOn == 0)						// 일반 모드 일 때
 			Pc();									// 인식은 PC방식
 
@@ -117,7 +115,7 @@ public class GMenu : MonoBehaviour {
 				stopBox.SetActiveRecursively(true);
 			}
 
-			if (gManager.nextStageOpen == getStar)
+			if (gManager.nextStageOpen == true)
 			{
 				thanksGod.enabled = true;
 				thanksGodBox.SetActiveRecursively(true);
@@ -131,7 +129,7 @@ public class GMenu : MonoBehaviour {
 			    gManager.nextStageOpen = false;
 			}
 
-			if (gManager.gameOver == getStar)
+			if (gManager.gameOver == true)
 			{
 				tryAgain.enabled = true;
 				tryAgainBox.SetActiveRecursively(true);
@@ -143,7 +141,7 @@ public class GMenu : MonoBehaviour {
 			    gManager.gameOver = false;
 			}
 
-			if (gManager.comingStage == getStar)
+			if (gManager.comingStage == true)
 			{
 				coming.enabled = true;
 				comingBox.SetActiveRecursively(true);
@@ -393,24 +391,22 @@ public class GMenu : MonoBehaviour {
 
 	public virtual void  SoundOnOff()		// 사운드 On/Off에 따른 BGM 영향, 메뉴별에 따른 정지화면의 SetActiveRecursively(false + true) 분리
 	{
-		bool titleSoundCheck = true;
-
 		if (Application.loadedLevel >= 1 && Application.loadedLevel <= 3)	// 타이틀에 진입하고, (타이틀의 BGM
 		{
-			if (gManager.soundOnOff == 0 && gManager.titleSoundOn == titleSoundCheck)	// 타이틀 메뉴에서 사운드의 상태 진입이 on일 때,
+			if (gManager.soundOnOff == 0 && gManager.titleSoundOn == true)	// 타이틀 메뉴에서 사운드의 상태 진입이 on일 때,
 			{
 				audio.Play();
 				gManager.titleSoundOn = false;
 			}
 
-			if (gManager.soundOnOff == 1 && gManager.titleSoundOff == titleSoundCheck)	// 타이틀 메뉴에서 사운드의 상태 진입이 off일 때,
+			if (gManager.soundOnOff == 1 && gManager.titleSoundOff == true)	// 타이틀 메뉴에서 사운드의 상태 진입이 off일 때,
 			{
 				audio.Pause();
 				gManager.titleSoundOff = false;
 			}
 		}
 
-		if (Application.loadedLevel >= 4 && audio.enabled == titleSoundCheck)
+		if (Application.loadedLevel >= 4 && audio.enabled == true)
 			audio.enabled = false;
 
 		if (Application.loadedLevel < 4 && audio.enabled == false)

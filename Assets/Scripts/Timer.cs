@@ -52,8 +52,7 @@ public class Timer
 	
 	public virtual void Update ()
 	{
-		bool yes = true;
-		if(gManager.nextTimeReady == yes)
+		if(gManager.nextTimeReady == true)
 		{
 			BestTime();
 
@@ -88,7 +87,7 @@ public class Timer
 			gManager.nextTimeReady = false;
 		}
 		
-		if(gManager.timeStart == yes)
+		if(gManager.timeStart == true)
 		{
 			TotalTime();
 			gManager.timeStart = false;
@@ -99,7 +98,7 @@ public class Timer
 			TimeStart();
 		}
 		
-		if(gManager.nextStageOpen == yes)
+		if(gManager.nextStageOpen == true)
 		{
 			ClearClassSave();
 			BestTime();

@@ -20,7 +20,6 @@ public class Title
 
 	public virtual void Update ()
 	{
-		bool yes = true;
 		if(gManager.pcOn == 0)
 		{
 			Pc();
@@ -30,7 +29,7 @@ public class Title
 			Mobile();
 		}
 		
-		if(gManager.gameStop == yes && start.enabled == yes)
+		if(gManager.gameStop == true && start.enabled == true)
 		{
 			start.enabled = false;
 		}

@@ -19,8 +19,6 @@ public class Particle : MonoBehaviour
 	
 	void Update()
 	{
-		bool on = true;
-
-		if(gManager.nextStart == on) Destroy(gameObject);//生成後1秒でも、gBackが生成しきるまで消滅しない
+		if(gManager.nextStart == true) Destroy(gameObject);//生成後1秒でも、gBackが生成しきるまで消滅しない
 	}
 }

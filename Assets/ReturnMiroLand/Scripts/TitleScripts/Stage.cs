@@ -191,12 +191,10 @@ public class Stage : MonoBehaviour
 	//各ミッショングループに応じてステージボタンの表示／非表示
 	public void DirectionButton()
 	{
-		bool on = true;
-		
 		st = 0;
 		for(;st <= 8;st ++)
 		{
-			if(stage[st].active == on)
+			if(stage[st].active == true)
 			{
 				ts = 0;
 				while(ts <= 111)
@@ -256,7 +254,7 @@ public class Stage : MonoBehaviour
 						if(ts >= 88 && ts <= 99) stageLevel[ts].enabled = true;
 						else stageLevel[ts].enabled = false;
 					}
-					if(stage[8].active == on)
+					if(stage[8].active == true)
 					{
 						right.enabled = false;
 						if(ts >= 100 && ts <= 111) stageLevel[ts].enabled = true;
@@ -271,12 +269,10 @@ public class Stage : MonoBehaviour
 	//各ミッショングループに応じてステージボタンの表示／非表示（bonusステージ）
 	public void DirectionButton_B()
 	{
-		bool on = true;
-		
 		st = 0;
 		for(;st <= 2;st ++)
 		{
-			if(bonusStage[st].active == on)
+			if(bonusStage[st].active == true)
 			{
 				ts = 0;
 				while(ts <= 37)
@@ -315,8 +311,6 @@ public class Stage : MonoBehaviour
 	
 	public void LeftButtonEnded()
 	{
-		bool on = true;
-		
 		if(left.texture == leftButton[1])
 		{
 			if(gManager.soundOnOff == 0) gManager.audio.Play();
@@ -326,7 +320,7 @@ public class Stage : MonoBehaviour
 				st = 8;
 				for(;st >= 1;st --)
 				{
-					if(stage[st].active == on)
+					if(stage[st].active == true)
 					{
 						stage[st].SetActiveRecursively(false);
 						stage[st-1].SetActiveRecursively(true);
@@ -344,7 +338,7 @@ public class Stage : MonoBehaviour
 				st = 2;
 				for(;st >= 1;st --)
 				{
-					if(bonusStage[st].active == on)
+					if(bonusStage[st].active == true)
 					{
 						bonusStage[st].SetActiveRecursively(false);
 						bonusStage[st-1].SetActiveRecursively(true);
@@ -372,8 +366,6 @@ public class Stage : MonoBehaviour
 	
 	public void RightButtonEnded()
 	{
-		bool on = true;
-		
 		if(right.texture == rightButton[1])
 		{
 			if(gManager.soundOnOff == 0) gManager.audio.Play();
@@ -383,7 +375,7 @@ public class Stage : MonoBehaviour
 				st = 0;
 				for(;st <= 7;st ++)
 				{
-					if(stage[st].active == on)
+					if(stage[st].active == true)
 					{
 						stage[st].SetActiveRecursively(false);
 						stage[st+1].SetActiveRecursively(true);
@@ -401,7 +393,7 @@ public class Stage : MonoBehaviour
 				st = 0;
 				for(;st <= 1;st ++)
 				{
-					if(bonusStage[st].active == on)
+					if(bonusStage[st].active == true)
 					{
 						bonusStage[st].SetActiveRecursively(false);
 						bonusStage[st+1].SetActiveRecursively(true);
