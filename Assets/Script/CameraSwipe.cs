@@ -38,19 +38,18 @@ public class CameraSwipe : MonoBehaviour
 			if (Input.GetTouch(0).phase == TouchPhase.Moved)
 			{
 				Vector2 vector = Input.GetTouch(0).position - preTouch;
-				float y = transform.localEulerAngles.y + vector.x * 0.3f;
 				Vector3 localEulerAngles = transform.localEulerAngles;
-				localEulerAngles.y = y;
+				localEulerAngles.y = transform.localEulerAngles.y + vector.x * 0.3f;
 				transform.localEulerAngles = localEulerAngles;
 				float fov = Camera.main.fov - vector.y * sensitive;
-				if (!(fov <= (float)maxFov))
+				if (!(fov <= maxFov))
 				{
-					fov = (float)maxFov;
+					fov = maxFov;
 				}
 
-				if (!(fov >= (float)minFov))
+				if (!(fov >= minFov))
 				{
-					fov = (float)minFov;
+					fov = minFov;
 				}
 
 				Camera.main.fov = fov;

@@ -20,7 +20,7 @@ public class Flower : MonoBehaviour
 
 	public new virtual IEnumerator OnCollisionEnter(Collision box)
 	{
-		if (gManager.nextStageOpen != true && (bool)box.gameObject)
+		if (gManager.nextStageOpen != true && box.gameObject)
 		{
 			UnityEngine.Object.Destroy(gameObject.collider);
 			if (gManager.soundOnOff == 0)
@@ -31,7 +31,7 @@ public class Flower : MonoBehaviour
 			flower.renderer.enabled = false;
 			flowerParticle_02.renderer.enabled = true;
 			gManager.plant = gManager.plant - 1;
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			flowerParticle_02.renderer.enabled = false;
 			gManager.gameOver = true;
 			UnityEngine.Object.Destroy(gameObject);

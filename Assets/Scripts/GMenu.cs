@@ -160,10 +160,8 @@ public class GMenu : MonoBehaviour {
 	public virtual bool  HitTest(GameObject inObject)
 	{
 			Ray targetRay;			
-			targetRay = new Ray();			
 
 			RaycastHit hit;			
-			hit = new RaycastHit();		
 
 			if (Input.touchCount == 1)		// 스마트 폰인 경우 광선을 쏘는 방식을 별도로 진행
 				targetRay = GUICamera.ScreenPointToRay(Input.GetTouch(0).position); 

@@ -29,9 +29,8 @@ public class StageSelect_ : MonoBehaviour {
 	
 	public virtual void touch()
 	{
-		Ray ray = new Ray();
-		RaycastHit hit = new RaycastHit();
-		ray = Camera.mainCamera.ScreenPointToRay(Input.GetTouch(0).position);
+		Ray ray = Camera.mainCamera.ScreenPointToRay(Input.GetTouch(0).position);
+		RaycastHit hit;
 		
 		if(Physics.Raycast(ray, out hit, 100))
 		{

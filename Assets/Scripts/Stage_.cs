@@ -101,9 +101,8 @@ public class Stage_ : MonoBehaviour {
 	
 	IEnumerator touch()
 	{
-		Ray ray = new Ray();
-		RaycastHit hit = new RaycastHit();
-		ray = missionCamera.ScreenPointToRay(Input.GetTouch(0).position);
+		Ray ray = missionCamera.ScreenPointToRay(Input.GetTouch(0).position);
+		RaycastHit hit;
 		
 		if(Physics.Raycast(ray, out hit, 100))
 		{

@@ -6,14 +6,12 @@ public class StreamTexture : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		float floatToX = renderer.material.mainTextureOffset.x  + xSpeed *Time.deltaTime;
 		Vector2 offsetX = renderer.material.mainTextureOffset;
-		offsetX.x = floatToX;
+		offsetX.x = renderer.material.mainTextureOffset.x  + xSpeed *Time.deltaTime;
 		renderer.material.mainTextureOffset = offsetX;
 		
-		float floatToY = renderer.material.mainTextureOffset.y + ySpeed *Time.deltaTime;
 		Vector2 offsetY = renderer.material.mainTextureOffset;
-		offsetY.y = floatToY;
+		offsetY.y = renderer.material.mainTextureOffset.y + ySpeed *Time.deltaTime;
 		renderer.material.mainTextureOffset = offsetY;
 	}
 }

@@ -62,26 +62,22 @@ public class Timer
 			TextMesh timeText_Gui_sub = (TextMesh)timeTextBox.GetComponent("TextMesh");
 			timeText_Gui_sub.text = timeText.text;
 
-			int start = 102;
 			Rect getRect = timeGaugeImage.pixelInset;
-			getRect.width = (float)start;
+			getRect.width = 102;
 			timeGaugeImage.pixelInset = getRect;
 			
-			float scalestart = 1;
 			Vector3 getScale = timeGaugeBox.transform.localScale;
-			getScale.x = (float)scalestart;
+			getScale.x = 1;
 			timeGaugeBox.transform.localScale = getScale;
 					
-			int startR = 0;
 			Color getColor = timeGaugeImage.color;
-			getColor.r = (float)startR;
+			getColor.r = 0;
 			timeGaugeImage.color = getColor;
 
 			timeGaugeColorBox.renderer.material.color = Color.green;
 			
-			int startG = 255;
 			Color getColor_colorRequest = timeGaugeImage.color;
-			getColor_colorRequest.g  = (float)startG;
+			getColor_colorRequest.g  = 255;
 			timeGaugeImage.color = getColor_colorRequest;
 			
 			gManager.nextTimeReady = false;
@@ -112,24 +108,20 @@ public class Timer
 		totaltime = gManager.obj *1 +18;
 		totaltime_1 = totaltime/3;
 
-		int start = 102;
 		Rect getRect = timeGaugeImage.pixelInset;
-		getRect.width = (float)start;
+		getRect.width = 102;
 		timeGaugeImage.pixelInset = getRect;
 		
-		int startR = 0;
 		Color getColor = timeGaugeImage.color;
-		getColor.r = (float)startR;
+		getColor.r = 0;
 		timeGaugeImage.color = getColor;
 		
-		int startG = 255;
 		Color getColor_colorRequest = timeGaugeImage.color;
-		getColor_colorRequest.g  = (float)startG;
+		getColor_colorRequest.g  = 255;
 		timeGaugeImage.color = getColor_colorRequest;
 		
-		float scalestart = 1;
 		Vector3 getScale = timeGaugeBox.transform.localScale;
-		getScale.x = (float)scalestart;
+		getScale.x = 1;
 		timeGaugeBox.transform.localScale = getScale;
 		
 		timeGaugeColorBox.renderer.material.color = Color.green;
@@ -174,22 +166,19 @@ public class Timer
 
 		if(!(timeGaugeImage.pixelInset.width <= 0))
 		{
-			float z = totaltime * timeGauge;
 			Rect getRect = timeGaugeImage.pixelInset;
-			getRect.width = (float)z;
+			getRect.width = totaltime * timeGauge;
 			timeGaugeImage.pixelInset = getRect;
 			
-			float x = (timeGaugeImage.pixelInset.width)/(102);
 			Vector3 getScale = timeGaugeBox.transform.localScale;
-			getScale.x = (float)x;
+			getScale.x = (timeGaugeImage.pixelInset.width)/(102);
 			timeGaugeBox.transform.localScale = getScale;
 		}	
 		
 		if(totaltime <= totaltime_1 * 2)
 		{
-			int startR = 255;
 			Color getColor = timeGaugeImage.color;
-			getColor.r = (float)startR;
+			getColor.r = 255;
 			timeGaugeImage.color = getColor;
 
 			timeGaugeColorBox.renderer.material.color = Color.yellow;
@@ -197,9 +186,8 @@ public class Timer
 			
 			if(totaltime <= totaltime_1)
 			{
-				int startG = 0;
 				Color getColor_colorRequest = timeGaugeImage.color;
-				getColor_colorRequest.g  = (float)startG;
+				getColor_colorRequest.g  = 0;
 				timeGaugeImage.color = getColor_colorRequest;
 				
 				timeGaugeColorBox.renderer.material.color = Color.red;

@@ -42,20 +42,18 @@ public class Title
 	public virtual bool HitTest(GameObject inObject)
 	{
 		Ray testRay;
-		testRay = new Ray();
 		RaycastHit hit; 
-		hit = new RaycastHit();
 
 		if (Input.touchCount == 1)
 		{
-			testRay = GUICamera.ScreenPointToRay((Vector3) Input.GetTouch(0).position);
+			testRay = GUICamera.ScreenPointToRay(Input.GetTouch(0).position);
 		}
 		else
 		{
 			testRay = GUICamera.ScreenPointToRay(Input.mousePosition);
 		}
 		
-		return (Physics.Raycast(testRay, out hit, 100) && (hit.collider.gameObject).name == inObject.name ? 1 : 0) != 0;
+		return Physics.Raycast(testRay, out hit, 100) && hit.collider.gameObject.name == inObject.name;
 	}
 
 	public virtual void Pc()

@@ -20,7 +20,7 @@ public class myMissionID
 
 	public virtual void SetMyID(int in_ID)
 	{
-		missionID = (int)in_ID;
+		missionID = in_ID;
 		
 		int clear = gManager.clearClass_01[missionID];
 		
@@ -49,7 +49,7 @@ public class myMissionID
 	
 	public virtual void ChangeMission()
 	{
-		gManager.missionSelect[(int)gManager.stageSelect] = missionID;
+		gManager.missionSelect[gManager.stageSelect] = missionID;
 		if(gManager.stageSelect == 0)
 		{
 			Application.LoadLevel(4);

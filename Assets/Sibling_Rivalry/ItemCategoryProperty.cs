@@ -73,11 +73,10 @@ if(Input.GetMouseButtonDown(0))
 									currentIDValue * -0.0933f, 
 									ref yVelocity, 
 									Smooth);
-	    float tempValue = PositionValue;
             
             
-            Vector2 conTempValue = renderer.material.mainTextureOffset; 
-            	conTempValue.y = tempValue;
-            Vector2 conTempValue2 = renderer.material.mainTextureOffset = conTempValue ;
+            Vector2 offset = renderer.material.mainTextureOffset; 
+            	offset.y = PositionValue;
+            renderer.material.mainTextureOffset = offset ;
 	}
 }

@@ -12,11 +12,9 @@ public class ItemShowHide : MonoBehaviour {
 		
 		if(ItemCategoryProperty.CategoryID != MyID)
 		{
-			float tempPosition;
-			tempPosition = OutsidePosition;
-			Vector3 setZero = gameObject.transform.localPosition ;
-      		setZero.x = tempPosition;
-			Vector3 setTarget0 = gameObject.transform.localPosition = setZero;
+			Vector3 position = gameObject.transform.localPosition ;
+      		position.x = OutsidePosition;
+			gameObject.transform.localPosition = position;
 			
 		}
 	
@@ -39,9 +37,8 @@ public class ItemShowHide : MonoBehaviour {
 		                                  ref xVelocity, 
 		                                  Smooth);
 		}
-            float tempValue = PositionValue;
-            Vector3 conTempValue = transform.localPosition; 
-            	conTempValue.x = tempValue;
-            Vector3 conTempValue2 = transform.localPosition = conTempValue ;
+            Vector3 position = transform.localPosition; 
+            	position.x = PositionValue;
+            transform.localPosition = position ;
 	}
 }

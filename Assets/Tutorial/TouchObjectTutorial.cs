@@ -15,10 +15,8 @@ public class TouchObjectTutorial
 	
 	public virtual void View ()
 	{
-		float inPos = 0;
-		
 		Vector3 setPos = gameObject.transform.localPosition;
-		setPos.z = (float)inPos;
+		setPos.z = 0;
 		gameObject.transform.localPosition = setPos;
 		
 		activation = true;

@@ -16,10 +16,8 @@ public class UDSiwpeTutorial
 	
 	public virtual void View ()
 	{
-		float inPos = -42.30159f;
-
 		Vector3 setPos = viewObject.transform.localPosition;
-		setPos.y = (float)inPos;
+		setPos.y = -42.30159f;
 		viewObject.transform.localPosition = setPos;
 		
 		activation = true;

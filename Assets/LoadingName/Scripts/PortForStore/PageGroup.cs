@@ -27,16 +27,14 @@ public class PageGroup : MonoBehaviour
 			page.transform.parent= gameObject.transform;//自分の下の階層にしておく
 				
 			//間隔を置いて並べていく。
-			float a = loop * -0.4f;
 			Vector3 pagePosition = page.transform.localPosition;
-			pagePosition.x = a;
+			pagePosition.x = loop * -0.4f;
 			page.transform.localPosition = pagePosition;
 		}
 		
 		//左位置を調整
-		float c = (maxPage - 1) * -0.2f;
 		Vector3 groupPosition = gameObject.transform.localPosition;
-		groupPosition.x = c;
+		groupPosition.x = (maxPage - 1) * -0.2f;
 		gameObject.transform.localPosition = groupPosition;
 		
 		//親がカメラ。カメラに付いていく。

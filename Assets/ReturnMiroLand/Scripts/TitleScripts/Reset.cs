@@ -19,9 +19,8 @@ public class Reset : MonoBehaviour
 		if(reset.color.g == 0)
 		{
 			PlayerPrefs.DeleteAll();
-			float RGB = 255;
 			Color color = reset.color;
-			color.g = RGB;
+			color.g = 255;
 			reset.color = color;
 		}
 	}
