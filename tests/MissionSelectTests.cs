@@ -95,6 +95,22 @@ public class MissionSelectTests : GameTest
 	}
 
 	[Fact]
+	public void DraggingPastTheLastPageStopsOneUnitBeyondIt()
+	{
+		PlayerPrefs.SetInt("MissionGroupSelect_01", 11);
+		Begin(3, true);
+		Transform cam = Find<Stage_>("Stage_").missionCamera.transform;
+		Host.Wait(3);
+		Assert.Equal(77, cam.position.x, 1);
+		Host.Touch(TouchPhase.Began, 600, 480);
+		Host.Touch(TouchPhase.Moved, 40, 480);
+		Assert.Equal(78, cam.position.x, 1);
+		Host.Touch(TouchPhase.Ended, 40, 480);
+		Host.Wait(1);
+		Assert.Equal(77, cam.position.x, 1);
+	}
+
+	[Fact]
 	public void AClosedTilePlaysTheLockSound()
 	{
 		Begin(3, true);

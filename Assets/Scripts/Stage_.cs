@@ -135,7 +135,7 @@ public class Stage_ : MonoBehaviour {
 				touchFlag = false;
 				newPositionX = missionCamera.transform.localPosition.x - swipe.x * 0.01f;
 				if(newPositionX < -1) newPositionX = -1;
-				if(newPositionX > totalMissionPage * 10 + 1) newPositionX = totalMissionPage * 10 + 1;
+				if(newPositionX > (totalMissionPage - 1) * 7 + 1) newPositionX = (totalMissionPage - 1) * 7 + 1;
 			}
 			if(Input.GetTouch(0).phase == TouchPhase.Ended){
 				if(touchFlag)
