@@ -157,16 +157,19 @@ public class PauseMenuTests : GameTest
 		Assert.True(Host.quit);
 	}
 
-	[Fact]
-	public void MissionFiftyFiveShowsComingSoon()
+	// World 1's mission 55 shows coming soon; world 2 plays whatever world 1's saved mission is.
+	[Theory]
+	[InlineData(4, true)]
+	[InlineData(5, false)]
+	public void MissionFiftyFiveShowsComingSoon(int level, bool coming)
 	{
 		PlayerPrefs.SetInt("MissionSelect_01", 54);
-		Begin(4);
+		PlayerPrefs.SetInt("StageSelect", level - 4);
+		Begin(level);
 		Host.Frame();
-		Assert.True(menu.coming.enabled);
-		Assert.Same(menu.stopButton[6], menu.stop.texture);
+		Assert.Equal(new[] { coming, !coming }, new[] { menu.coming.enabled, Find<GUITexture>("Ready").enabled });
+		Assert.Same(menu.stopButton[coming ? 6 : 0], menu.stop.texture);
 		Assert.Same(menu.resetButton[0], menu.reset.texture);
-		Assert.False(Find<GUITexture>("Ready").enabled);
 	}
 
 	[Fact]

@@ -99,10 +99,10 @@ public class InGame : MonoBehaviour {
 	}
 	
 	public IEnumerator TotalObject(){
-		if (gManager.missionSelect[0] == 54)
+		if (gManager.missionSelect[gManager.stageSelect] == 54)
 			gManager.comingStage = true;
 		
-		if (gManager.missionSelect[0] != 54){
+		if (gManager.missionSelect[gManager.stageSelect] != 54){
 			gManager.mob = 0;
 			gManager.obj = 0;
 			gManager.plant = 0;
