@@ -82,6 +82,18 @@ public class PlayTests : GameTest
 		Assert.Contains("vibrate", printed);
 	}
 
+	// 43 blocks give 61 seconds: the time shown at the end keeps two digits for the seconds.
+	[Fact]
+	public void ALongMissionTimesOutShowingTheTimeInItsFormat()
+	{
+		StartMission(2);
+		for (int i = 0; i < 40; i++)
+			Object.Instantiate(GameObject.Find("Block1"));
+		Host.Wait(1.5f + 61);
+		Assert.True(menu.tryAgain.enabled);
+		Assert.Equal("01:01.00", Find<GUIText>("TimeText").text);
+	}
+
 	[Fact]
 	public void ASlowerReplayKeepsTheBetterRecordAndTwoStarsStopAfterTheirPart()
 	{

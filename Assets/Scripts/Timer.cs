@@ -205,7 +205,7 @@ public class Timer
 	{
 		if(timeText_t3 != "00") 
 		{
-			timeText.text = "0"+ "" + minutes.ToString() + ":" + seconds_1.ToString() + ".00";
+			timeText.text = timeText_t1 +""+ timeText_t2 + "00";
 			TextMesh timeText_Gui_sub = (TextMesh)timeTextBox.GetComponent("TextMesh");
 			timeText_Gui_sub.text = timeText.text;
 		}
